@@ -62,9 +62,16 @@ public static class Host
     /// <summary>A UI button's press: the public method, with no arguments, of the component that has it.</summary>
     static void Click(GameObject obj, string method)
     {
-        MonoBehaviour target = obj.GetComponents<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(method, Type.EmptyTypes) != null)
-            ?? throw new ArgumentException($"{obj.name} has no method {method}");
-        target.GetType().GetMethod(method, Type.EmptyTypes).Invoke(target, null);
+        foreach (MonoBehaviour b in obj.GetComponents<MonoBehaviour>())
+        {
+            MethodInfo m = b.GetType().GetMethod(method, Type.EmptyTypes);
+            if (m != null)
+            {
+                m.Invoke(b, null);
+                return;
+            }
+        }
+        throw new ArgumentException($"{obj.name} has no method {method}");
     }
 
     /// <summary>The scene as a screen would show it; of the game's scripts, their public numbers, texts and flags.</summary>

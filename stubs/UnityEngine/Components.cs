@@ -1,7 +1,6 @@
 // A plain stand-in for the Unity engine, not the engine: the camera, 2D physics queries, and plain
 // renderers, sound and UI that keep the state the game's scripts set, for the host to show.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
