@@ -133,8 +133,8 @@ public class Controller : MonoBehaviour
         if (File.Exists(Application.persistentDataPath
                      + "/playerShop.dat"))
         {
-            BinaryFormatter bf = new BinaryFormatter();
-            FileStream file =
+            BinaryFormatter bf = new BinaryFormatter { Binder = new ShopDataBinder() };
+            using FileStream file =
                        File.Open(Application.persistentDataPath
                        + "/playerShop.dat", FileMode.Open);
             ShopData data = (ShopData)bf.Deserialize(file);
@@ -180,7 +180,7 @@ public class Controller : MonoBehaviour
 
                         //crea il raggio di hit
 
-                        hitinfo = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position), Vector2.zero);
+                        hitinfo = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(tocco.position), Vector2.zero);
 
                         if (hitinfo.collider == gameObject.GetComponent<Collider2D>())
 

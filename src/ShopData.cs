@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 
@@ -28,8 +29,8 @@ public class ShopData
         if (!File.Exists(FilePath))
             return new ShopData();
 
-        BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Open(FilePath, FileMode.Open);
+        BinaryFormatter bf = new BinaryFormatter { Binder = new ShopDataBinder() };
+        using FileStream file = File.Open(FilePath, FileMode.Open);
         ShopData data = (ShopData)bf.Deserialize(file);
         file.Close();
         return data;
@@ -41,5 +42,19 @@ public class ShopData
         FileStream file = File.Create(FilePath);
         bf.Serialize(file, this);
         file.Close();
+    }
+}
+
+/// <summary>
+/// Lets the reader of playerShop.dat build a ShopData and no other type, whatever the file names.
+/// </summary>
+public class ShopDataBinder : SerializationBinder
+{
+    public override Type BindToType(string assemblyName, string typeName)
+    {
+        if (typeName == typeof(ShopData).FullName)
+            return typeof(ShopData);
+
+        throw new SerializationException("playerShop.dat holds a " + typeName + ", not a ShopData");
     }
 }

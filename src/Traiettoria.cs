@@ -37,9 +37,8 @@ public class Traiettoria : MonoBehaviour {
         // The last argument is a layer mask: 9 is bits 0 and 3, so only layers 0 and 3 are hit.
         hit = Physics2D.CircleCast(player.transform.position, radius, (dir.transform.position - player.transform.position), Mathf.Infinity, 9);
 
-        // Needs a hit every frame; with nothing hit, hit.collider is null and reading its tag
-        // throws.
-        if (hit.collider.tag != "PallaTraiettoria")
+        // With nothing hit, aimed into open space, the line stays where it last ended.
+        if (hit.collider != null && hit.collider.tag != "PallaTraiettoria")
         {
             line.SetPosition(0, player.transform.position);
             // The centroid is the circle's centre at contact, so the line ends where the ball

@@ -65,7 +65,7 @@ namespace UnityEngine
                 .SelectMany(o => o.GetComponents<BoxCollider2D>()).Where(b => b.enabled))
             {
                 float t = Contact(box, origin, d, radius);
-                if (t <= nearest)
+                if (t <= nearest && !float.IsPositiveInfinity(t))
                 {
                     nearest = t;
                     hit = new RaycastHit2D { collider = box, centroid = new Vector2(origin.x + d.x * t, origin.y + d.y * t) };
