@@ -81,11 +81,12 @@ public class GameTests : IDisposable
         Assert.Equal(-45 + radius, Line().points[1].x, 3); // the left wall
 
         // Aimed into open space, the line stays where it last ended, with no error.
+        TextWriter output = Console.Out;
         StringWriter console = new StringWriter();
         Console.SetOut(console);
         GameObject.Find("WallLeft").SetActive(false);
         Play("frames 1");
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        Console.SetOut(output);
         Assert.Equal("", console.ToString());
         Assert.Equal(-45 + radius, Line().points[1].x, 3);
     }
