@@ -362,7 +362,7 @@ public class Controller : MonoBehaviour
     private void velocityBall()
     {
 
-        	Space = (float)0.06;
+        	Space = 0.06f;
         	Velocity = 110;
 
 
