@@ -31,9 +31,7 @@ public class ShopData
 
         BinaryFormatter bf = new BinaryFormatter { Binder = new ShopDataBinder() };
         using FileStream file = File.Open(FilePath, FileMode.Open);
-        ShopData data = (ShopData)bf.Deserialize(file);
-        file.Close();
-        return data;
+        return (ShopData)bf.Deserialize(file);
     }
 
     public void Save()
